@@ -1,0 +1,7 @@
+/// <summary>
+/// Ways a panel can be shown.
+/// </summary>
+public enum EPanelType  {
+    None,
+    DoScale
+}
