@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Gives stamina back one point every 5 minutes while below 10, and keeps the daily and wave gifts.
+/// </summary>
+public class GiftManager : MonoBehaviour
+{
+    public static GiftManager instance;
+    public Action addTili_action;
+    public Action<bool> refreshGift_action;
+
+    private MainView mainView;
+    private float countdown = 300;
+
+    void Awake() {
+        instance = this;
+    }
+
+    public void GetMainView(MainView v) {
+        mainView = v;
+        RefreshGift();
+    }
+
+    void Update() {
+        if (null == mainView) {
+            return;
+        }
+
+        bool below = PlayerPrefs.GetInt("tili", 10) < 10;
+        mainView.setCountdownActive(below);
+        if (!below) {
+            countdown = 300;
+            return;
+        }
+
+        countdown -= Time.deltaTime;
+        if (countdown <= 0) {
+            countdown = 300;
+            if (null != addTili_action) {
+                addTili_action();
+            }
+        }
+        int left = (int)Math.Ceiling(countdown);
+        mainView.setCountdown(left / 60, left % 60);
+    }
+
+    /// <summary>
+    /// The daily gift is there until it is taken today; the wave gift once 500 waves are stored.
+    /// </summary>
+    public void RefreshGift() {
+        bool isReset = PlayerPrefs.GetString("DailyGift", "") != DateTime.Today.ToString("yyyy-MM-dd");
+        mainView.RefreshDailyGift(isReset);
+        mainView.RefreshWaveGift(PlayerPrefs.GetInt("WaveCnt", 0) >= 500);
+        if (null != refreshGift_action) {
+            refreshGift_action(isReset);
+        }
+    }
+
+    public void LqDailyGift() {
+        PlayerPrefs.SetString("DailyGift", DateTime.Today.ToString("yyyy-MM-dd"));
+        RefreshGift();
+    }
+
+    public void LqWaveGift() {
+        PlayerPrefs.SetInt("WaveCnt", PlayerPrefs.GetInt("WaveCnt", 0) - 500);
+        mainView.RefreshWaveCnt();
+        RefreshGift();
+    }
+}
