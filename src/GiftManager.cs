@@ -48,7 +48,7 @@ public class GiftManager : MonoBehaviour
     /// <summary>
     /// The daily gift is there until it is taken today; the wave gift once 500 waves are stored.
     /// </summary>
-    public void RefreshGift() {
+    private void RefreshGift() {
         bool isReset = PlayerPrefs.GetString("DailyGift", "") != DateTime.Today.ToString("yyyy-MM-dd");
         mainView.RefreshDailyGift(isReset);
         mainView.RefreshWaveGift(PlayerPrefs.GetInt("WaveCnt", 0) >= 500);
