@@ -49,7 +49,7 @@ public class GiftManager : MonoBehaviour
     /// The daily gift is there until it is taken today; the wave gift once 500 waves are stored.
     /// </summary>
     private void RefreshGift() {
-        bool isReset = PlayerPrefs.GetString("DailyGift", "") != DateTime.Today.ToString("yyyy-MM-dd");
+        bool isReset = PlayerPrefs.GetString("DailyGift", "") != Today();
         mainView.RefreshDailyGift(isReset);
         mainView.RefreshWaveGift(PlayerPrefs.GetInt("WaveCnt", 0) >= 500);
         if (null != refreshGift_action) {
@@ -57,8 +57,15 @@ public class GiftManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The day as the daily gift's claim is saved and compared.
+    /// </summary>
+    private static string Today() {
+        return DateTime.Today.ToString("yyyy-MM-dd");
+    }
+
     public void LqDailyGift() {
-        PlayerPrefs.SetString("DailyGift", DateTime.Today.ToString("yyyy-MM-dd"));
+        PlayerPrefs.SetString("DailyGift", Today());
         RefreshGift();
     }
 
