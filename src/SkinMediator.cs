@@ -28,20 +28,21 @@ public class SkinMediator : Mediator {
     }
 
     /// <summary>
-    /// Only the click, payment and star listeners are removed here; the other listeners added on
-    /// register stay attached.
+    /// Removes every listener added on register.
     /// </summary>
     public override void OnRemove()
     {
         v.clickAction -= OnClick;
         SdkMgr.instance.onSdkPay_action -= OnSdkPay;
         refreshStar_signal.RemoveListener(v.RefreshStar);
+        refreshRoleList_signal.RemoveListener(v.RefreshRoleList);
+        refreshRole_signal.RemoveListener(v.RefrehRoleLock);
     }
 
     private void OnSdkPay(int num)
     {
         changeStar_signal.Dispatch(num);
-        // Adds the lock-refresh listener again on each payment.
+        // Adds the lock-refresh listener again on each payment, unless it is still attached.
         refreshRole_signal.AddListener(v.RefrehRoleLock);
     }
 

@@ -26,12 +26,16 @@ namespace strange.extensions.signal.impl
     {
         /// <summary>Runs the command bound to this signal, if any, before the listeners hear it.</summary>
         protected void RunCommand(object payload) => MVCSContext.firstContext?.RunCommand(this, payload);
+
+        /// <summary>A listener already attached is not attached twice.</summary>
+        protected static T AddUnique<T>(T listeners, T callback) where T : Delegate =>
+            listeners != null && Array.IndexOf(listeners.GetInvocationList(), callback) >= 0 ? listeners : (T)Delegate.Combine(listeners, callback);
     }
 
     public class Signal : BaseSignal
     {
         Action listener;
-        public void AddListener(Action callback) => listener += callback;
+        public void AddListener(Action callback) => listener = AddUnique(listener, callback);
         public void RemoveListener(Action callback) => listener -= callback;
 
         public void Dispatch()
@@ -44,7 +48,7 @@ namespace strange.extensions.signal.impl
     public class Signal<T> : BaseSignal
     {
         Action<T> listener;
-        public void AddListener(Action<T> callback) => listener += callback;
+        public void AddListener(Action<T> callback) => listener = AddUnique(listener, callback);
         public void RemoveListener(Action<T> callback) => listener -= callback;
 
         public void Dispatch(T payload)

@@ -1,3 +1,4 @@
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,5 +68,21 @@ public class SkinTests : GameTest
         SdkMgr.instance.onSdkPay_action(50);
         Assert.Equal(60, Pref("star"));
         Assert.Contains("Canvas/SkinView/star_t: 60\n", Run("show"));
+    }
+
+    [Fact]
+    public void ARemovedSkinScreenTakesNoMoreRefreshes() {
+        Start("star=160", "best=60");
+        Run("click skin_btn");
+        SdkMgr.instance.onSdkPay_action(10);
+        Transform scroll = GameObject.Find("character_scroll").transform;
+        Object.Destroy(GameObject.Find("SkinView"));
+        scroll.Find("0/tip/star_t").GetComponent<Text>().text = "x";
+        PlayerPrefs.SetInt("best", 1000);
+        InjectionBinder binder = MVCSContext.firstContext.injectionBinder;
+        binder.GetInstance<SRefreshRoleList>().Dispatch();
+        binder.GetInstance<SRefreshRole>().Dispatch(new int[] { 0 });
+        Assert.Equal("x", scroll.Find("0/tip/star_t").GetComponent<Text>().text);
+        Assert.Equal(new Color(0.94f, 0.5f, 0.5f, 1), scroll.Find("2/tip/best_t").GetComponent<Text>().color);
     }
 }
