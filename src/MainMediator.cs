@@ -44,6 +44,7 @@ public class MainMediator : Mediator
     {
         RemoveListener();
         GiftManager.instance.addTili_action -= AddTili;
+        GiftManager.instance.refreshGift_action -= RefreshGift;
     }
 
     void AddListener()
