@@ -163,7 +163,7 @@ public class GameView : BaseView
         // isController stays false until the entry tween lands, so Update does not pin the player
         // to a block mid-flight.
         player.transform.DORotate(new Vector3(0f, 0f, -360f), 1f, RotateMode.LocalAxisAdd);
-        player.transform.DOMoveX(Player.PlayerPoxX, .8f);
+        player.transform.DOMoveX(Player.PlayerPosX, .8f);
         player.transform.DOMoveY(-.85f, .8f).OnComplete(() => {
             isController = true;
         });
@@ -196,7 +196,7 @@ public class GameView : BaseView
             right += .81f;
 
 
-            if (left < Player.PlayerPoxX && right > Player.PlayerPoxX) {
+            if (left < Player.PlayerPosX && right > Player.PlayerPosX) {
                 if (null != curBlock && isController) {
                     // Entering a block whose left edge differs from the current right edge ends
                     // the run; blockLower marks when the new block sits at or above that edge,
@@ -341,7 +341,7 @@ public class GameView : BaseView
 
             AddPlayer();
 
-            player.transform.DOMoveX(Player.PlayerPoxX, .8f);
+            player.transform.DOMoveX(Player.PlayerPosX, .8f);
             player.transform.DOMoveY(-.85f, .88f).OnComplete(() => {
                 isController = true;
             });
@@ -388,7 +388,7 @@ public class GameView : BaseView
 
             AddPlayer();
 
-            player.transform.DOMoveX(Player.PlayerPoxX, .8f);
+            player.transform.DOMoveX(Player.PlayerPosX, .8f);
             player.transform.DOMoveY(-.85f, .88f).OnComplete(() => {
                 isController = true;
             });

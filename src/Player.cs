@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Player : MonoBehaviour
 {
-    public static float PlayerPoxX = -4f;
+    public static float PlayerPosX = -4f;
 
     public Action<int> move_action;
     public Action gameover_action;
@@ -48,10 +48,10 @@ public class Player : MonoBehaviour
         }
 
         // The same 0.8 shift as GameView's block check, so the slope ends where the next block starts.
-        float t = Mathf.Clamp((PlayerPoxX - b.transform.position.x + 3 - .8f) / (6 * b.width), 0, 1);
+        float t = Mathf.Clamp((PlayerPosX - b.transform.position.x + 3 - .8f) / (6 * b.width), 0, 1);
         transform.PosY(b.transform.position.y - .85f + 1.11f * (b.right - b.left) * t);
 
-        if (b.star.activeSelf && PlayerPoxX >= b.star.transform.position.x) {
+        if (b.star.activeSelf && PlayerPosX >= b.star.transform.position.x) {
             b.ClearStar();
             if (null != addStar_action) {
                 addStar_action();

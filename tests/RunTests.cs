@@ -33,7 +33,7 @@ public class RunTests : GameTest
         Assert.Equal(new float[] { -12, -6, 0, 6, 12, 18 }, blocks.Select(b => b.transform.position.x));
         Assert.All(blocks, b => Assert.Equal((0, 0), (b.left, b.right)));
         Run("wait 1.5");
-        Assert.Equal((Player.PlayerPoxX, -.85f), (PlayerAt().position.x, PlayerAt().position.y));
+        Assert.Equal((Player.PlayerPosX, -.85f), (PlayerAt().position.x, PlayerAt().position.y));
         Assert.InRange(blocks[5].transform.position.x, 0, 18 - 7 * 1.5f);
         Block[] now = Blocks();
         Assert.Equal(blocks.Skip(1), now.Take(5));
