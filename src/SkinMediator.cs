@@ -24,7 +24,7 @@ public class SkinMediator : Mediator {
         SdkMgr.instance.onSdkPay_action+= OnSdkPay;
         refreshStar_signal.AddListener(v.RefreshStar);
         refreshRoleList_signal.AddListener(v.RefreshRoleList);
-        refreshRole_signal.AddListener(v.RefrehRoleLock);
+        refreshRole_signal.AddListener(v.RefreshRoleLock);
     }
 
     /// <summary>
@@ -36,14 +36,14 @@ public class SkinMediator : Mediator {
         SdkMgr.instance.onSdkPay_action -= OnSdkPay;
         refreshStar_signal.RemoveListener(v.RefreshStar);
         refreshRoleList_signal.RemoveListener(v.RefreshRoleList);
-        refreshRole_signal.RemoveListener(v.RefrehRoleLock);
+        refreshRole_signal.RemoveListener(v.RefreshRoleLock);
     }
 
     private void OnSdkPay(int num)
     {
         changeStar_signal.Dispatch(num);
         // Adds the lock-refresh listener again on each payment, unless it is still attached.
-        refreshRole_signal.AddListener(v.RefrehRoleLock);
+        refreshRole_signal.AddListener(v.RefreshRoleLock);
     }
 
     /// <summary>

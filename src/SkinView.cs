@@ -26,7 +26,7 @@ public class SkinView : BaseView
         best_list = (int[])data["BestLine"];
         RefreshStar((int)data["Star"]);
         RefreshRoleList();
-        RefrehRoleLock((int[])data["Roles"]);
+        RefreshRoleLock((int[])data["Roles"]);
         // Resets the character scroll to its starting position on every open.
         character_scroll.anchoredPosition = new Vector2(1400, -240);
         int best = PlayerPrefs.GetInt("best", 0);
@@ -44,7 +44,7 @@ public class SkinView : BaseView
         }
     }
 
-    public void RefrehRoleLock(int[] roles)
+    public void RefreshRoleLock(int[] roles)
     {
         foreach (var item in roles)
         {
