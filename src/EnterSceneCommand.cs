@@ -27,7 +27,7 @@ public class EnterSceneCommand : Command
         data["InfoVO"] = new InfoVO(infoProxy.GetStar(), infoProxy.GetTili());
         data["UseRole"] = skinProxy.GetUseRole();
         data["AudioVO"] = infoProxy.GetAudioVO();
-        data["StarLine"] = skinProxy.GetStatLine();
+        data["StarLine"] = skinProxy.GetStarLine();
         data["BestLine"] = skinProxy.GetBestLine();
         data["Star"] = infoProxy.GetStar();
         data["Roles"] = skinProxy.GetAllRole();

@@ -20,8 +20,8 @@ public static class ResManager
 
         SkinProxy skin = new SkinProxy();
         role_Sheet = new List<RoleVO>();
-        for (int i = 0; i < skin.GetStatLine().Length; i++) {
-            role_Sheet.Add(new RoleVO(skin.GetStatLine()[i], skin.GetBestLine()[i], i == 0));
+        for (int i = 0; i < skin.GetStarLine().Length; i++) {
+            role_Sheet.Add(new RoleVO(skin.GetStarLine()[i], skin.GetBestLine()[i], i == 0));
         }
     }
 }

@@ -11,7 +11,7 @@ public class SkinProxy  {
     private int[] star_list = new int[] { 0,100,150,200,500,600 };
     private int[] best_list = new int[] { 0, 50, 100, 150, 150, 200 };
 
-    public int[] GetStatLine()
+    public int[] GetStarLine()
     {
         return star_list;
     }

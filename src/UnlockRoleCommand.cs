@@ -14,10 +14,10 @@ public class UnlockRoleCommand : Command {
 
     public override void Execute()
     {
-        int statLine = skinProxy.GetStatLine()[unlockIdx];
+        int starLine = skinProxy.GetStarLine()[unlockIdx];
         // Both thresholds are read at the same index, so unlockIdx must lie within 0..5 or the
         // array lookup throws.
-        if (infoProxy.GetBest() >= skinProxy.GetBestLine()[unlockIdx] && infoProxy.GetStar() >= skinProxy.GetStatLine()[unlockIdx])
+        if (infoProxy.GetBest() >= skinProxy.GetBestLine()[unlockIdx] && infoProxy.GetStar() >= skinProxy.GetStarLine()[unlockIdx])
         {
             switch (unlockIdx)
             {
@@ -29,7 +29,7 @@ public class UnlockRoleCommand : Command {
             }
             // Stars are deducted before the unlock is saved; both refresh signals then carry the
             // new values.
-            infoProxy.ChangeStar(-statLine);
+            infoProxy.ChangeStar(-starLine);
             skinProxy.UnlockRole(unlockIdx);
             refreshRole_signal.Dispatch(skinProxy.GetAllRole());
             refreshStar_signal.Dispatch(infoProxy.GetStar());
