@@ -10,7 +10,7 @@ using DG.Tweening.Core;
 /// </summary>
 public class MainView : BaseView
 {
-    public AudioVO auidoVo;
+    public AudioVO audioVo;
     public Text star_t;
     public Text tili_t;
     public Image waveVal;
@@ -29,8 +29,8 @@ public class MainView : BaseView
         RefreshDailyGift(false);
         RefreshWaveGift(false);
 
-        AudioMgr.instance.SetSoundVol(Util.GetInt(auidoVo.sound));
-        AudioMgr.instance.SetMusicVol(Util.GetInt(auidoVo.music));
+        AudioMgr.instance.SetSoundVol(Util.GetInt(audioVo.sound));
+        AudioMgr.instance.SetMusicVol(Util.GetInt(audioVo.music));
 
         AudioMgr.instance.PlayMusic(AudioMgr.instance.MainBgmClip);
 
@@ -43,7 +43,7 @@ public class MainView : BaseView
         RefreshTili(vo.tili);
         RefreshAvatar((int)data["UseRole"]);
         RefreshWaveCnt();
-        auidoVo = data["AudioVO"] as AudioVO;
+        audioVo = data["AudioVO"] as AudioVO;
     }
 
     public override void OnClose() {

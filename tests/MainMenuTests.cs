@@ -85,7 +85,7 @@ public class MainMenuTests : GameTest
         Assert.Contains("SettingView/sound_t: on\nCanvas/SettingView/music_t: on\n", shown);
         Assert.Contains("sound volume 0", Run("click sound_btn"));
         Assert.Contains("music volume 0", Run("click music_btn"));
-        AudioVO vo = Find<MainView>("MainView").auidoVo;
+        AudioVO vo = Find<MainView>("MainView").audioVo;
         Assert.False(vo.sound || vo.music);
         Assert.Contains("SettingView/sound_t: off\n", Run("show"));
         Assert.Contains("music volume 1", Run("click music_btn"));
