@@ -36,14 +36,14 @@ public class SkinProxy  {
     public int[] GetAllRole()
     {
         string str = PlayerPrefs.GetString("role", "0");
-        string[] strLit = str.Split('#');
-        int[] iLit = new int[strLit.Length];
-        for (int i = 0; i < iLit.Length; i++)
+        string[] pieces = str.Split('#');
+        int[] roles = new int[pieces.Length];
+        for (int i = 0; i < roles.Length; i++)
         {
             // Throws FormatException if the saved string holds a non-numeric piece.
-            iLit[i] = int.Parse(strLit[i]);
+            roles[i] = int.Parse(pieces[i]);
         }
-        return iLit;
+        return roles;
     }
 
     public bool CheckRole(int[] roles, int idx)
