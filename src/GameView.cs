@@ -300,7 +300,7 @@ public class GameView : BaseView
             if (null != gameover_action) {
                 gameover_action();
             }
-        }); ;
+        });
     }
 
     [Inject]
@@ -476,24 +476,23 @@ public class GameView : BaseView
 
         if (checkCnt == 0) {
             checkCnt = 30;
-            Block hb = GetHeadBlock();
+            Block headBlock = GetHeadBlock();
 
             // GetHeadBlock returns null on an empty list; this path relies on the list always
             // holding blocks.
-            if (hb.CheckLeftOut()) {
-                QPool.instance.To(hb.gameObject, hb.name);
+            if (headBlock.CheckLeftOut()) {
+                QPool.instance.To(headBlock.gameObject, headBlock.name);
                 blockList.RemoveAt(0);
 
-                Block tb = GetTrailBlock();
-                Block tmpB = AddBlock(RandomBlockType());
+                Block newBlock = AddBlock(RandomBlockType());
 
                 if (Util.GetRand() > 8500) {
-                    tmpB.AddStar();
+                    newBlock.AddStar();
                 }
 
                 // Only plain blocks may be shifted; above level 0 a level*500 chance out of the
                 // random range makes the shift 2, otherwise it is 1.
-                if (!tmpB.name.Equals("block_cross") && !tmpB.name.Equals("block_long") && Util.GetRand() > 6000) {
+                if (!newBlock.name.Equals("block_cross") && !newBlock.name.Equals("block_long") && Util.GetRand() > 6000) {
                     int step = Mathf.Min(2, level + 1);
                     int v = level * 500;
 
@@ -504,7 +503,7 @@ public class GameView : BaseView
                         step = 1;
                     }
 
-                    tmpB.MoveAndRefresh(Util.GetSign() * step, 0);
+                    newBlock.MoveAndRefresh(Util.GetSign() * step, 0);
                 }
 
 
@@ -630,13 +629,13 @@ public class GameView : BaseView
     private BlockType RandomBlockType() {
 
         BlockType btype = BlockType.H;
-        Block tb = GetTrailBlock();
+        Block trail = GetTrailBlock();
         int v = Util.GetRand();
 
         // Values up to 2500 give a Long block; after an Up or Down the same slope repeats unless
         // the value is over 7000.
         if (v > 2500) {
-            if (tb.btype.Equals(BlockType.Up)) {
+            if (trail.btype.Equals(BlockType.Up)) {
                 if (v > 7000) {
                     btype = BlockType.H;
                 }
@@ -644,7 +643,7 @@ public class GameView : BaseView
                     btype = BlockType.Up;
                 }
             }
-            else if (tb.btype.Equals(BlockType.Down)) {
+            else if (trail.btype.Equals(BlockType.Down)) {
                 if (v > 7000) {
                     btype = BlockType.H;
                 }
@@ -679,7 +678,7 @@ public class GameView : BaseView
             // Ticks are 100 ns, so 30000000 is 3 s away; a longer absence shows an interstitial
             // and leaves time frozen.
             long t = DateTime.Now.Ticks - timetick;
-            if (t > (Debug.isDebugBuild ? 30000000L : 30000000L)) {
+            if (t > 30000000L) {
                 if (SdkMgr.IsInsertReady()) {
                     SdkMgr.ShowInsert();
                 }
