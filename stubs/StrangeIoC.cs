@@ -125,11 +125,9 @@ namespace strange.extensions.context.impl
         public readonly InjectionBinder injectionBinder = new InjectionBinder();
         public readonly Binder commandBinder = new Binder();
         public readonly Binder mediationBinder = new Binder();
-        public readonly MonoBehaviour contextView;
 
         public MVCSContext(MonoBehaviour view)
         {
-            contextView = view;
             firstContext = this;
             mapBindings();
             Launch();
